@@ -4,29 +4,29 @@ using UnityEngine;
 [Serializable]
 public class CoinDragger : UnityEngine.MonoBehaviour
 {
-    private UnityEngine.Transform @object;
+    private UnityEngine.Transform draggedObject;
 
-    private UnityEngine.Vector3 offSet;
+    private UnityEngine.Vector3 offset;
 
-    private UnityEngine.Camera Scamera;
+    private UnityEngine.Camera mainCamera;
 
     public virtual void Start()
     {
-        this.Scamera = UnityEngine.GameObject.Find("Main Camera").camera;
+        this.mainCamera = UnityEngine.GameObject.Find("Main Camera").camera;
     }
 
     public virtual void Update()
     {
-        UnityEngine.Ray ray = this.Scamera.ScreenPointToRay(UnityEngine.Input.mousePosition);
+        UnityEngine.Ray ray = this.mainCamera.ScreenPointToRay(UnityEngine.Input.mousePosition);
         if (UnityEngine.Input.GetButtonDown("Fire1"))
         {
-            if (!(bool)this.@object)
+            if (!this.draggedObject)
             {
                 UnityEngine.RaycastHit hit = new UnityEngine.RaycastHit();
-                if (UnityEngine.Physics.Raycast(ray, out hit, float.PositiveInfinity) && ((UnityEngine.Component)hit.transform).name.Contains("Coin"))
+                if (UnityEngine.Physics.Raycast(ray, out hit, float.PositiveInfinity) && hit.transform.name.Contains("Coin"))
                 {
-                    this.@object = hit.transform;
-                    this.offSet = this.@object.position - ray.origin;
+                    this.draggedObject = hit.transform;
+                    this.offset = this.draggedObject.position - ray.origin;
                 }
             }
         }
@@ -34,12 +34,12 @@ public class CoinDragger : UnityEngine.MonoBehaviour
         {
             if (UnityEngine.Input.GetButtonUp("Fire1"))
             {
-                this.@object = null;
+                this.draggedObject = null;
             }
         }
-        if ((bool)this.@object)
+        if (this.draggedObject)
         {
-            this.@object.position = new UnityEngine.Vector3(ray.origin.x + this.offSet.x, ray.origin.y + this.offSet.y, this.@object.position.z);
+            this.draggedObject.position = new UnityEngine.Vector3(ray.origin.x + this.offset.x, ray.origin.y + this.offset.y, this.draggedObject.position.z);
         }
     }
 }
