@@ -50,8 +50,8 @@ public class Coin : UnityEngine.MonoBehaviour
 
     public virtual void OnTriggerEnter(UnityEngine.Collider hit)
     {
-        UnityEngine.Debug.Log("" + hit.transform.name);
-        if (hit.transform.tag == this.slotColor || hit.transform.tag == "SlotArcobaleno" || this.mode > 0)
+        UnityEngine.Debug.Log(hit.transform.name);
+        if (hit.transform.tag == this.slotColor || hit.transform.tag == "SlotArcobaleno" || this.mode > CoinMode.Normal)
         {
             if (this.mode == CoinMode.X2)
             {

@@ -24,11 +24,11 @@ public class Controller : UnityEngine.MonoBehaviour
             UnityEngine.PlayerPrefs.SetInt("Score", ((Dispenser)dispenser.GetComponent(typeof(Dispenser))).score);
             UnityEngine.Application.LoadLevel(1);
         }
-        if (((Timer)counter.GetComponent(typeof(Timer))).Minutes == 0 && ((Timer)counter.GetComponent(typeof(Timer))).Seconds <= 5 && (bool)this.hole)
+        if (((Timer)counter.GetComponent(typeof(Timer))).Minutes == 0 && ((Timer)counter.GetComponent(typeof(Timer))).Seconds <= 5 && this.hole)
         {
             UnityEngine.Object.Destroy(this.hole.gameObject);
             UnityEngine.BoxCollider collider = this.holeColl.collider as UnityEngine.BoxCollider;
-            collider.size = new UnityEngine.Vector3((float)1, (float)1, (float)5);
+            collider.size = new UnityEngine.Vector3(1, 1, 5);
         }
     }
 

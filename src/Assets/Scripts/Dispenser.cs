@@ -36,7 +36,7 @@ public class Dispenser : UnityEngine.MonoBehaviour
 
     public virtual void OnGUI()
     {
-        UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - UnityEngine.Screen.width / 2.100000f, UnityEngine.Screen.height / 2 - UnityEngine.Screen.height / 2.200000f, (float)(UnityEngine.Screen.width / 4), (float)(UnityEngine.Screen.height / 9)), "Score: " + this.score);
+        UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - UnityEngine.Screen.width / 2.1f, UnityEngine.Screen.height / 2 - UnityEngine.Screen.height / 2.2f, UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 9), "Score: " + this.score);
     }
 
     public virtual IEnumerator Creat()
@@ -45,7 +45,7 @@ public class Dispenser : UnityEngine.MonoBehaviour
         this.creating = false;
         UnityEngine.Random.seed = (int)UnityEngine.Time.time;
         int rnd = UnityEngine.Random.Range(0, 101);
-        UnityEngine.Debug.Log("" + rnd);
+        UnityEngine.Debug.Log(rnd);
         if (rnd >= 0 && rnd <= 10)
         {
             rnd = rnd % 2 + 6;

@@ -26,7 +26,7 @@ public class Timer : UnityEngine.MonoBehaviour
             {
                 this.Minutes = 0;
                 this.Seconds = 0;
-                UnityEngine.GameObject.Find("TimerText").guiText.text = "" + this.Minutes.ToString("f0") + ":0" + this.Seconds.ToString("f0");
+                UnityEngine.GameObject.Find("TimerText").guiText.text = this.Minutes.ToString("f0") + ":0" + this.Seconds.ToString("f0");
             }
         }
         else
@@ -35,11 +35,11 @@ public class Timer : UnityEngine.MonoBehaviour
         }
         if (UnityEngine.Mathf.Round(this.Seconds) <= 9)
         {
-            UnityEngine.GameObject.Find("TimerText").guiText.text = "" + this.Minutes.ToString("f0") + ":0" + this.Seconds.ToString("f0");
+            UnityEngine.GameObject.Find("TimerText").guiText.text = this.Minutes.ToString("f0") + ":0" + this.Seconds.ToString("f0");
         }
         else
         {
-            UnityEngine.GameObject.Find("TimerText").guiText.text = "" + this.Minutes.ToString("f0") + ":" + this.Seconds.ToString("f0");
+            UnityEngine.GameObject.Find("TimerText").guiText.text = this.Minutes.ToString("f0") + ":" + this.Seconds.ToString("f0");
         }
     }
 }
