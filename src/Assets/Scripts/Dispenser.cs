@@ -29,7 +29,7 @@ public class Dispenser : UnityEngine.MonoBehaviour
     {
         if (this.currentChild == null && !this.creating)
         {
-            this.StartCoroutine(this.Creat());
+            this.StartCoroutine(this.Create());
             this.creating = true;
         }
     }
@@ -39,7 +39,7 @@ public class Dispenser : UnityEngine.MonoBehaviour
         UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - UnityEngine.Screen.width / 2.1f, UnityEngine.Screen.height / 2 - UnityEngine.Screen.height / 2.2f, UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 9), "Score: " + this.score);
     }
 
-    public virtual IEnumerator Creat()
+    public virtual IEnumerator Create()
     {
         yield return new UnityEngine.WaitForSeconds(0.3f);
         this.creating = false;
